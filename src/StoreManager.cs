@@ -379,6 +379,8 @@ public class StoreManager : MonoBehaviour {
 	
 	public void restorePurchases () {
 		
+		GameMgr._ActivityObject.Call ("restorePurchases");
+		
 	}
 	
 	public void restorePurchasesCallback(string message) {
