@@ -69,7 +69,7 @@ public static class Host {
 		// four pages 600 apart: blades 1-4, blades 5-8, backgrounds, purchases
 		GameObject holder = add("Shop_holder", shop, 0, 0);
 		for (int i = 1; i <= 12; i++) {
-			GameObject item = button(i <= 8 ? "BTN_shop_blades_" + i : "BTN_shop_bkg_" + (i - 8), holder, 600 * ((i - 1) / 4) - 225 + 150 * ((i - 1) % 4), -40);
+			GameObject item = button(i <= 8 ? "BTN_shop_blades_" + i : "BTN_shop_bkg_" + (i - 8), holder, 600 * ((i - 1) / 4) - 180 + 120 * ((i - 1) % 4), -40);
 			if (i != 1 && i != 9) {
 				add("text", item, 0, -40);
 				add("padlock", item, 0, 0);
