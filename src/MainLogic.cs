@@ -146,9 +146,10 @@ public class MainLogic : MonoBehaviour {
 		fbAllowed=PlayerPrefs.GetInt("fbAllowed",1)==1;
 	}
 	
-	// ---------- SHOW LOADED STATE ---------- //
-	// Runs on the first frame, once every script's Start has run.
-	private void showLoadedState(){
+	// ---------- FIRST FRAME ---------- //
+	// Once every script's Start has run: the loaded state shown through the shop's own buttons, and
+	// the pools of fruits, coins and splashes gathered.
+	private void firstFrameSetup(){
 		for(int i=2;i<=8;i++){
 			if(openedBlades[i-1]) GameObject.Find("BTN_shop_blades_"+i).GetComponent<ButtonsClass>().openBuyedItem();
 		}
@@ -350,7 +351,7 @@ public class MainLogic : MonoBehaviour {
 	void Update () {
 		if(firstFrame){
 			firstFrame=false;
-			showLoadedState();
+			firstFrameSetup();
 		}
 		swarmFollowUp();
 		if(menuMode || gamePaused) return;
