@@ -19,8 +19,9 @@ public class RuleTests : GameTest {
 	public void AFruitJustLaunchedCannotBeSliced() {
 		start();
 		play("BTN_classic");
-		waitUntil(() => Object.FindObjectsOfType(typeof(FruitClass)).Cast<FruitClass>().Any(f => f.part == 1 && f.inUse && f.transform.position.y > -240), 300);
-		FruitClass fruit = Object.FindObjectsOfType(typeof(FruitClass)).Cast<FruitClass>().First(f => f.part == 1 && f.inUse);
+		System.Func<FruitClass> onScreen = () => Object.FindObjectsOfType(typeof(FruitClass)).Cast<FruitClass>().FirstOrDefault(f => f.part == 1 && f.inUse && f.transform.position.y > -240);
+		waitUntil(() => onScreen(), 300);
+		FruitClass fruit = onScreen();
 		Assert.False(fruit.canBeSliced);
 		slice(fruit);
 		Assert.Equal(0, game.scoreFruits);
