@@ -53,11 +53,11 @@ public class combosClass : MonoBehaviour {
 			
 		} else {
 			
-			s = p/_2PI * (float)Mathf.Asin (c/a);
+			s = p/_2PI * Mathf.Asin (c/a);
 			
 		}
 		
-		return a*Mathf.Pow(2,-10*t) * (float)Mathf.Sin( (t*d-s)*(_2PI)/p ) + c + b;
+		return a*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*d-s)*(_2PI)/p ) + c + b;
 	}
 
 	void Update () {
